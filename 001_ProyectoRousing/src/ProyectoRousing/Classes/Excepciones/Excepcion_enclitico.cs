@@ -1,0 +1,11 @@
+using System;
+
+namespace Classes.Excepciones
+{
+    class Excepcion_enclitico : Exception
+    {
+        public Excepcion_enclitico(String msg) : base(msg)
+        {
+        }
+    }
+}
