@@ -140,7 +140,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;
@@ -177,7 +177,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;
@@ -228,7 +228,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;
@@ -265,7 +265,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;
@@ -316,7 +316,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;
@@ -353,7 +353,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;
@@ -417,7 +417,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;
@@ -467,7 +467,7 @@ namespace classes
                             {
                                 string posicion_elemento = posicion;
                                 resultados[2] = posicion_elemento;
-                                resultado.Add(resultados);
+                                resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
                                     break;

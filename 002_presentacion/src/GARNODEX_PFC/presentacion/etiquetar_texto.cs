@@ -22,7 +22,7 @@ namespace presentacion
 
         private void volver_Click(object sender, EventArgs e)
         {
-            base.Dispose();
+            base.Close();
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace presentacion
                     parrafo.Range.Select();
                     doc.ActiveWindow.Selection.Copy();
                     objetoPortapapeles = System.Windows.Forms.Clipboard.GetDataObject();
-                    lista.Add(contador++, objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.Text).ToString());
+                    lista.Add(contador++, objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.UnicodeText).ToString());
                 }
 
                 string rutaRelativa = "..\\..\\..\\..\\..\\";
@@ -97,7 +97,7 @@ namespace presentacion
                     objetoPortapapeles = System.Windows.Forms.Clipboard.GetDataObject();
                
                 textBox2.Visible = true;
-                textBox2.Text = objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.Text).ToString();
+                textBox2.Text = objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.UnicodeText).ToString();
 
                
                
@@ -131,7 +131,7 @@ namespace presentacion
                     parrafo.Range.Select();
                     doc.ActiveWindow.Selection.Copy();
                     objetoPortapapeles = System.Windows.Forms.Clipboard.GetDataObject();
-                    lista.Add(contador++, objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.Text).ToString());
+                    lista.Add(contador++, objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.UnicodeText).ToString());
                 }
 
 
@@ -154,7 +154,7 @@ namespace presentacion
 
                
                 textBox2.Visible = true;
-                textBox2.Text = objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.Text).ToString();
+                textBox2.Text = objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.UnicodeText).ToString();
 
                 doc.Close(ref oMissing, ref oMissing, ref oMissing);
             }
@@ -205,7 +205,7 @@ namespace presentacion
                         objetoPortapapeles = System.Windows.Forms.Clipboard.GetDataObject();
                         
 
-                        lista.Add(contador++, objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.Text).ToString());
+                        lista.Add(contador++, objetoPortapapeles.GetData(System.Windows.Forms.DataFormats.UnicodeText).ToString());
                     }
 
 

@@ -46,7 +46,7 @@ namespace classes
                         linea1.Interlocutor = inter;
 
                 texto1.Lineas.Add(linea1.Numero, linea1);
-                inter = inter2;
+                inter = linea1.Interlocutor;
 
             }
             texto1.Interlocutores = apariciones;
@@ -696,8 +696,7 @@ namespace classes
             //Esperamos a que el proceso de freeling termine
             try
             {
-                while (true)
-                    Process.GetProcessById(pID);
+                Process.GetProcessById(pID).WaitForExit();
             }
             catch (ArgumentException ex)
             {
@@ -1311,7 +1310,7 @@ namespace classes
                     myWordDoc.ActiveWindow.Selection.Copy();
 
                     iData = System.Windows.Forms.Clipboard.GetDataObject();
-                    lineas.Add(index++, iData.GetData(System.Windows.Forms.DataFormats.Text).ToString());
+                    lineas.Add(index++, iData.GetData(System.Windows.Forms.DataFormats.UnicodeText).ToString());
                 }
 
                 String rutaFree = @"..\..\..\..\..\";
@@ -1347,7 +1346,7 @@ namespace classes
                     myWordDoc.ActiveWindow.Selection.Copy();
 
                     iData = System.Windows.Forms.Clipboard.GetDataObject();
-                    lineas.Add(index++, iData.GetData(System.Windows.Forms.DataFormats.Text).ToString());
+                    lineas.Add(index++, iData.GetData(System.Windows.Forms.DataFormats.UnicodeText).ToString());
                 }
 
                 String rutaFree = @"..\..\..\..\..\";
