@@ -41,14 +41,20 @@ namespace tests
             Assert.Equal(new[] { "2:6" }, Buscar("tarde \\Pausa"));
             Assert.Empty(Buscar("zapato"));
 
+            // Al lado, un texto guardado sin etiquetar (Etiqueta=""): ni rompe las búsquedas "@" ni aparece en ellas.
+            string corpus = Corpus.CarpetaNueva();
+            File.Copy(carpeta.Value + "/texto_prueba.xml", corpus + "xml/texto_prueba.xml");
+            Corpus.Etiquetar(corpus, "sin_etiquetar", false, "A: salimos de viaje");
+            Assert.Empty(new Consultas().consulta("salimos @V", 1, 0, corpus + "xml"));
+
             XElement xml = XElement.Load(carpeta.Value + "/texto_prueba.xml");
-            string[] verbos = Buscar("@V");
+            string[][] verbos = new Consultas().consulta("@V", 1, 0, corpus + "xml").ToArray();
             Assert.NotEmpty(verbos);
-            foreach (string verbo in verbos)
+            foreach (string[] verbo in verbos)
             {
-                string[] lugar = verbo.Split(':');
-                XElement elemento = xml.Descendants("Linea").Single(l => (string)l.Attribute("Numero") == lugar[0])
-                    .Descendants("Elemento").Single(e => (string)e.Attribute("Posicion") == lugar[1]);
+                Assert.Equal(corpus + "xml/texto_prueba.xml", verbo[3]);
+                XElement elemento = xml.Descendants("Linea").Single(l => (string)l.Attribute("Numero") == verbo[4])
+                    .Descendants("Elemento").Single(e => (string)e.Attribute("Posicion") == verbo[5]);
                 Assert.StartsWith("V", (string)elemento.Attribute("Etiqueta"));
             }
         }

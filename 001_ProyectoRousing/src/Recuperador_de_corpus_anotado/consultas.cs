@@ -626,7 +626,7 @@ namespace classes
                                             where (int.Parse((string)ele.Attribute("Posicion")) > int.Parse(posicion)
                                             && (int.Parse((string)ele.Attribute("Posicion")) <= int.Parse(posicion)
                                             + int.Parse(parametros[2])) && (string)ele.Attribute("Tipo") == "Palabra"
-                                            && parametros[0] == ((string)ele.Attribute("Etiqueta")).ElementAt(0).ToString())
+                                            && parametros[0] == ((string)ele.Attribute("Etiqueta")).ElementAtOrDefault(0).ToString())
                                             select new
                                             {
                                                 numero = l.Attribute("Numero").Value,
@@ -751,7 +751,7 @@ namespace classes
                             pos_el = from el in l.Element("Elementos").Elements()
                                      where ((string)el.Attribute("Tipo") == "Palabra" 
                                      && parametros[0][0] 
-                                     == ((string)el.Attribute("Etiqueta")).ElementAt(0).ToString())
+                                     == ((string)el.Attribute("Etiqueta")).ElementAtOrDefault(0).ToString())
                                      select new
                                      {
                                          numero = l.Attribute("Numero").Value,
