@@ -64,6 +64,9 @@ namespace tests
         {
             Assert.Empty(Buscar("comimos casa", 1));
             Assert.Equal(new[] { "2:10" }, Buscar("comimos casa", 2));
+            // El término que sigue se encuentra en cada una de sus posiciones, una sola vez.
+            Assert.Equal(new[] { "2:3", "2:6" }, Buscar("pues \\Pausa", 6));
+            Assert.Equal(new[] { "2:2", "2:5", "4:5" }, Buscar("@R @R", 4));
             Assert.Equal(new[] { "2:3" }, Buscar("\\Pausa", 1, 1));
         }
     }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using classes;
@@ -30,9 +31,12 @@ namespace tests
             Assert.Equal(new[] { "Palabra ya ", "Palabra voy ", "Simbolo (RISAS) Entre risas" }, Elementos(Lineas(xml)[1]));
 
             Consultas consultas = new Consultas();
-            Assert.Equal("Estado=\"Creado\"", consultas.consulta_estado(new[] { ruta + "xml/charla.xml" }).Values.Single());
+            Assert.Equal("Creado", consultas.consulta_estado(new[] { ruta + "xml/charla.xml" }).Values.Single());
             string[] encontrada = consultas.consulta("voy", 1, 0, ruta + "xml").Single();
             Assert.Equal(new[] { "A: ¿vienes / o no?\r\n", "B: ya voy (RISAS)\r\n", null, ruta + "xml/charla.xml", "2", "1" }, encontrada);
+
+            File.WriteAllText(ruta + "otro.xml", "<Texto />");
+            Assert.Null(consultas.consulta_estado(new[] { ruta + "otro.xml" }).Values.Single());
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace tests
             Assert.All(Palabras(xml), p => Assert.Equal("Creado", (string)p.Attribute("Estado")));
 
             Pulsar("estado_Click_1");
-            Assert.Contains(nombre + ".xml Estado=\"Creado\"", pantalla.Controls["textBox2"].Text);
+            Assert.Contains(nombre + ".xml Creado", pantalla.Controls["textBox2"].Text);
 
             Pulsar("volver_Click");
             Assert.True(pantalla.IsDisposed);
@@ -78,7 +78,7 @@ namespace tests
             Assert.Equal("a y el", (string)al.Attribute("Forma_de_cita"));
 
             Pulsar("estado_Click_1");
-            Assert.Contains(nombre + ".xml Estado=\"Etiquetado\"", pantalla.Controls["textBox2"].Text);
+            Assert.Contains(nombre + ".xml Etiquetado", pantalla.Controls["textBox2"].Text);
         }
     }
 }

@@ -109,7 +109,7 @@ namespace classes
             {
                 XElement document = XElement.Load(file);
                 XAttribute attribute = (XAttribute)document.Attribute("Estado");
-                estados.Add(file, attribute.ToString());
+                estados.Add(file, (string)attribute);
             }
             return estados;
         }
@@ -525,27 +525,28 @@ namespace classes
                             {
                                 resultado[0] = r.numero;
                                 resultado[1] = r.posicion;
+                                if (resultado[0] != null)
+                                {
+                                    List<string> val = new List<string>();
+                                    if (lista_final.Count != 0 && lista_final.ContainsKey(resultado[0]))
+                                    {
+                                        lista_final.TryGetValue(resultado[0], out val);
+                                        if (!val.Contains(resultado[1]))
+                                            val.Add(resultado[1]);
+                                        lista_final.Remove(resultado[0]);
+                                        lista_final.Add(resultado[0], val);
+                                    }
+                                    else
+                                    {
+                                        val.Add(resultado[1]);
+                                        lista_final.Add(resultado[0], val);
+                                    }
+                                    resultado[0] = null;
+                                    resultado[1] = null;
+                                }
                             }
                         }
                     }
-                }
-                if (resultado[0] != null)
-                {
-                    List<string> val = new List<string>();
-                    if (lista_final.Count != 0 && lista_final.ContainsKey(resultado[0]))
-                    {
-                        lista_final.TryGetValue(resultado[0], out val);
-                        val.Add(resultado[1]);
-                        lista_final.Remove(resultado[0]);
-                        lista_final.Add(resultado[1], val);
-                    }
-                    else
-                    {
-                        val.Add(resultado[1]);
-                        lista_final.Add(resultado[0], val);
-                    }
-                    resultado[0] = null;
-                    resultado[1] = null;
                 }
             }
             return lista_final;
@@ -583,27 +584,28 @@ namespace classes
                             {
                                 resultado[0] = r.numero;
                                 resultado[1] = r.posicion;
+                                if (resultado[0] != null)
+                                {
+                                    List<string> val = new List<string>();
+                                    if (lista_final.Count != 0 && lista_final.ContainsKey(resultado[0]))
+                                    {
+                                        lista_final.TryGetValue(resultado[0], out val);
+                                        if (!val.Contains(resultado[1]))
+                                            val.Add(resultado[1]);
+                                        lista_final.Remove(resultado[0]);
+                                        lista_final.Add(resultado[0], val);
+                                    }
+                                    else
+                                    {
+                                        val.Add(resultado[1]);
+                                        lista_final.Add(resultado[0], val);
+                                    }
+                                    resultado[0] = null;
+                                    resultado[1] = null;
+                                }
                             }
                         }
                     }
-                }
-                if (resultado[0] != null)
-                {
-                    List<string> val = new List<string>();
-                    if (lista_final.Count != 0 && lista_final.ContainsKey(resultado[0]))
-                    {
-                        lista_final.TryGetValue(resultado[0], out val);
-                        val.Add(resultado[1]);
-                        lista_final.Remove(resultado[0]);
-                        lista_final.Add(resultado[1], val);
-                    }
-                    else
-                    {
-                        val.Add(resultado[1]);
-                        lista_final.Add(resultado[0], val);
-                    }
-                    resultado[0] = null;
-                    resultado[1] = null;
                 }
             }
             return lista_final;
@@ -641,27 +643,28 @@ namespace classes
                             {
                                 resultado[0] = r.numero;
                                 resultado[1] = r.posicion;
+                                if (resultado[0] != null)
+                                {
+                                    List<string> val = new List<string>();
+                                    if (lista_final.Count != 0 && lista_final.ContainsKey(resultado[0]))
+                                    {
+                                        lista_final.TryGetValue(resultado[0], out val);
+                                        if (!val.Contains(resultado[1]))
+                                            val.Add(resultado[1]);
+                                        lista_final.Remove(resultado[0]);
+                                        lista_final.Add(resultado[0], val);
+                                    }
+                                    else
+                                    {
+                                        val.Add(resultado[1]);
+                                        lista_final.Add(resultado[0], val);
+                                    }
+                                    resultado[0] = null;
+                                    resultado[1] = null;
+                                }
                             }
                         }
                     }
-                }
-                if (resultado[0] != null)
-                {
-                    List<string> val = new List<string>();
-                    if (lista_final.Count != 0 && lista_final.ContainsKey(resultado[0]))
-                    {
-                        lista_final.TryGetValue(resultado[0], out val);
-                        val.Add(resultado[1]);
-                        lista_final.Remove(resultado[0]);
-                        lista_final.Add(resultado[1], val);
-                    }
-                    else
-                    {
-                        val.Add(resultado[1]);
-                        lista_final.Add(resultado[0], val);
-                    }
-                    resultado[0] = null;
-                    resultado[1] = null;
                 }
             }
             return lista_final;
