@@ -48,7 +48,9 @@ namespace tests
         [Fact]
         public void Guardar_en_xml_muestra_el_texto_y_escribe_su_xml_sin_etiquetar()
         {
+            int enMarcha = Microsoft.Office.Interop.Word.Application.EnMarcha;
             Pulsar("guardar_Click_1");
+            Assert.Equal(enMarcha, Microsoft.Office.Interop.Word.Application.EnMarcha);
 
             string[] lineas = File.ReadAllLines(documento);
             Assert.Equal(string.Concat(lineas.Select(l => l + "\r\n")), pantalla.Controls["textBox2"].Text);
@@ -67,7 +69,9 @@ namespace tests
         [Fact]
         public void Etiquetar_y_guardar_etiqueta_las_palabras_con_freeling()
         {
+            int enMarcha = Microsoft.Office.Interop.Word.Application.EnMarcha;
             Pulsar("Mostrar_Click");
+            Assert.Equal(enMarcha, Microsoft.Office.Interop.Word.Application.EnMarcha);
 
             XElement[] palabras = Palabras(XElement.Load(Xml));
             Assert.All(palabras, p => Assert.Equal("Etiquetado", (string)p.Attribute("Estado")));

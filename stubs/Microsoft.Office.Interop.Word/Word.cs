@@ -1,6 +1,7 @@
 // Stand-in for Microsoft Word's COM automation (Microsoft.Office.Interop.Word), which cannot run here.
 // It opens a document saved as plain UTF-8 text, one paragraph a line, and copies what is selected
-// to the Windows Forms clipboard, each paragraph ending in \r\n. Only the members the program calls.
+// to the Windows Forms clipboard, each paragraph ending in \r\n. Each Application counts as a Word
+// running until its Quit. Only the members the program calls.
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -9,7 +10,19 @@ namespace Microsoft.Office.Interop.Word
 {
     public class Application
     {
+        public static int EnMarcha { get; private set; }
+
+        public Application()
+        {
+            EnMarcha++;
+        }
+
         public Documents Documents { get; } = new Documents();
+
+        public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+        {
+            EnMarcha--;
+        }
     }
 
     public class Documents

@@ -62,11 +62,12 @@ namespace presentacion
 
         private void Mostrar_Click(object sender, EventArgs e)
         {
+            Microsoft.Office.Interop.Word.Application oWord = null;
+            object oMissing = Missing.Value;
             try
             {
-                Microsoft.Office.Interop.Word.Application oWord = new Microsoft.Office.Interop.Word.Application();
+                oWord = new Microsoft.Office.Interop.Word.Application();
                 object oDynamic = ruta.Text;
-                object oMissing = Missing.Value;
 
                 Document doc = oWord.Documents.Open(ref oDynamic, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
@@ -107,15 +108,21 @@ namespace presentacion
             {
                 MessageBox.Show(ex.Message);
             }
+            finally
+            {
+                if (oWord != null)
+                    oWord.Quit(ref oMissing, ref oMissing, ref oMissing);
+            }
         }
 
         private void guardar_Click_1(object sender, EventArgs e)
         {
+            Microsoft.Office.Interop.Word.Application oWord = null;
+            object oMissing = Missing.Value;
             try
             {
-                Microsoft.Office.Interop.Word.Application oWord = new Microsoft.Office.Interop.Word.Application();
+                oWord = new Microsoft.Office.Interop.Word.Application();
                 object oDynamic = ruta.Text;
-                object oMissing = Missing.Value;
 
                 Document doc = oWord.Documents.Open(ref oDynamic, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
@@ -162,6 +169,11 @@ namespace presentacion
             {
                 MessageBox.Show(ex.Message);
             }
+            finally
+            {
+                if (oWord != null)
+                    oWord.Quit(ref oMissing, ref oMissing, ref oMissing);
+            }
         }
 
         /// <summary>
@@ -182,12 +194,13 @@ namespace presentacion
 
             foreach (string ruta in rutas)
             {
+                Microsoft.Office.Interop.Word.Application oWord = null;
+                object oMissing = Missing.Value;
                 try
                 {
                    
-                    Microsoft.Office.Interop.Word.Application oWord = new Microsoft.Office.Interop.Word.Application();
+                    oWord = new Microsoft.Office.Interop.Word.Application();
                     object oDynamic = ruta;
-                    object oMissing = Missing.Value;
 
                     Document doc = oWord.Documents.Open(ref oDynamic, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
@@ -224,6 +237,11 @@ namespace presentacion
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    if (oWord != null)
+                        oWord.Quit(ref oMissing, ref oMissing, ref oMissing);
                 }
             }
         }
