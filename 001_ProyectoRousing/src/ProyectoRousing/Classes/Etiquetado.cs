@@ -663,19 +663,15 @@ namespace classes
             StreamWriter file = new StreamWriter(ruta + "texto_a_etiquetar.txt", false, Encoding.Default);
 
             String aux = "";
-            linea auxLinea;
-            elemento auxElemento;
             int pID;
             String ineficienciaPura;
 
             //Guardamos en el file las palabras del texto que hay que etiquetar
             foreach (linea linea in texto.Lineas.Values)
             {
-                auxLinea = linea;
                 aux = "";
-                foreach (elemento elemento in auxLinea.Elementos.Values)
+                foreach (elemento auxElemento in linea.Elementos.Values)
                 {
-                    auxElemento = elemento;
                     if (auxElemento is palabra)
                     {
                         aux += RemoveAlargamiento((auxElemento as palabra).Aparicion);
@@ -711,10 +707,8 @@ namespace classes
 
             foreach (linea linea in texto.Lineas.Values)
             {
-                auxLinea = linea;
-                foreach (elemento elemento in auxLinea.Elementos.Values)
+                foreach (elemento auxElemento in linea.Elementos.Values)
                 {
-                    auxElemento = elemento;
                     if (auxElemento is palabra)
                     {
                        if(contracciones)
