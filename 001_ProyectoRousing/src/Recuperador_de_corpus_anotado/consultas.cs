@@ -108,7 +108,7 @@ namespace classes
             foreach (string file in files)
             {
                 XElement document = XElement.Load(file);
-                XAttribute attribute = (XAttribute)document.Attribute("Estado");
+                XAttribute attribute = document.Attribute("Estado");
                 estados.Add(file, (string)attribute);
             }
             return estados;
@@ -130,16 +130,14 @@ namespace classes
                     {
                         foreach (string linea in lista_inicial.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista_inicial.TryGetValue(numero_linea, out val);
+                            lista_inicial.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
@@ -167,16 +165,14 @@ namespace classes
                     {
                         foreach (string linea in lista.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista.TryGetValue(numero_linea, out val);
+                            lista.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
@@ -218,16 +214,14 @@ namespace classes
                     {
                         foreach (string linea in lista_inicial.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista_inicial.TryGetValue(numero_linea, out val);
+                            lista_inicial.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
@@ -255,16 +249,14 @@ namespace classes
                     {
                         foreach (string linea in lista.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista.TryGetValue(numero_linea, out val);
+                            lista.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
@@ -306,16 +298,14 @@ namespace classes
                     {
                         foreach (string linea in lista_inicial.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista_inicial.TryGetValue(numero_linea, out val);
+                            lista_inicial.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
@@ -343,16 +333,14 @@ namespace classes
                     {
                         foreach (string linea in lista.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista.TryGetValue(numero_linea, out val);
+                            lista.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
@@ -407,16 +395,14 @@ namespace classes
                     {
                         foreach (string linea in lista_inicial.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista_inicial.TryGetValue(numero_linea, out val);
+                            lista_inicial.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
@@ -457,16 +443,14 @@ namespace classes
                     {
                         foreach (string linea in lista.Keys)
                         {
-                            string numero_linea = linea;
                             string[] resultados = new string[4];
                             resultados[0] = file;
-                            resultados[1] = numero_linea;
+                            resultados[1] = linea;
                             List<string> val = new List<string>();
-                            lista.TryGetValue(numero_linea, out val);
+                            lista.TryGetValue(linea, out val);
                             foreach (string posicion in val)
                             {
-                                string posicion_elemento = posicion;
-                                resultados[2] = posicion_elemento;
+                                resultados[2] = posicion;
                                 resultado.Add((string[])resultados.Clone());
                                 if (((max) != 0) && ((max) == resultado.Count))
                                 {
