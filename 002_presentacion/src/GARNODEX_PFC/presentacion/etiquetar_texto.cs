@@ -67,9 +67,9 @@ namespace presentacion
             try
             {
                 oWord = new Microsoft.Office.Interop.Word.Application();
-                object oDynamic = ruta.Text;
+                object oRuta = ruta.Text;
 
-                Document doc = oWord.Documents.Open(ref oDynamic, ref oMissing, ref oMissing,
+                Document doc = oWord.Documents.Open(ref oRuta, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing);
@@ -122,9 +122,9 @@ namespace presentacion
             try
             {
                 oWord = new Microsoft.Office.Interop.Word.Application();
-                object oDynamic = ruta.Text;
+                object oRuta = ruta.Text;
 
-                Document doc = oWord.Documents.Open(ref oDynamic, ref oMissing, ref oMissing,
+                Document doc = oWord.Documents.Open(ref oRuta, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                 ref oMissing, ref oMissing, ref oMissing, ref oMissing);
@@ -200,9 +200,9 @@ namespace presentacion
                 {
                    
                     oWord = new Microsoft.Office.Interop.Word.Application();
-                    object oDynamic = ruta;
+                    object oRuta = ruta;
 
-                    Document doc = oWord.Documents.Open(ref oDynamic, ref oMissing, ref oMissing,
+                    Document doc = oWord.Documents.Open(ref oRuta, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing, ref oMissing, ref oMissing);
